@@ -1,0 +1,11 @@
+using System;
+
+namespace Taldario.HLinq
+{
+    public class PrimaryKeyDoesNotExistException : Exception
+    {
+        public PrimaryKeyDoesNotExistException()
+        {
+        }
+    }
+}
