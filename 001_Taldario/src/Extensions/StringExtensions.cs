@@ -175,7 +175,7 @@ namespace Taldario.Extensions
 				// Returns everything after the start delimiter when no end delimiter follows it.
 				return value.Substring(s_idx + startDelimiter.Length);
 			}
-			else if ( s_idx > -1 && e_idx > 1 )
+			else if ( s_idx > -1 && e_idx > -1 )
 			{
 				// Takes the text between the delimiters: for "a[bc]d" with "[" and "]", s_idx is 1
 				// and e_idx 4, so Substring(2, 2) gives "bc".

@@ -1,0 +1,7 @@
+namespace Taldario.Core
+{
+    public interface IColumnSchema<T>
+    {
+        object DefaultValue { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Taldario.Core
+{
+    public interface ITransaction
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Taldario.Core
+{
+    public enum TransactionContextResultState
+    {
+        Unknown,
+    }
+}
