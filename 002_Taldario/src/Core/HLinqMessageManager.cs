@@ -91,7 +91,7 @@ namespace Taldario.Core
         {
             DataRow[] resultDataRows = null;
 
-            resultDataRows = this.zDataSet.Tables["InvalidValueMessageList"].Select(string.Format("TableName = '{0}'", (tableName ?? "").Replace("'", "''")));
+            resultDataRows = this.zDataSet.Tables["InvalidValueMessageList"].Select(string.Format("TableName = '{0}'", (tableName ?? "").Replace("'", "''")), "Ordinal asc");
 
             if (inColumnOrdinal > -1 && inColumnOrdinal < resultDataRows.Length)
             {
