@@ -1,14 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Text;
 
-namespace System.Runtime.CompilerServices
-{
-    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
-    internal sealed class ModuleInitializerAttribute : Attribute
-    {
-    }
-}
-
 namespace Taldario.Tests
 {
     internal static class ModuleInitializer
