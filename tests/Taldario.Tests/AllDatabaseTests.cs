@@ -34,6 +34,18 @@ namespace Taldario.Tests
         }
 
         [Fact]
+        public void ParallelSelectAllOverServicesThatAnswerAtOnceNeverThrows()
+        {
+            _Tokyo.Table("Customer").Records.Add(new TestRecord { Id = 1 });
+            _Osaka.Table("Customer").Records.Add(new TestRecord { Id = 2 });
+
+            for (int i = 0; i < 200; i++)
+            {
+                Assert.Equal(new[] { 1, 2 }, Ids(_All.SelectAll<TestRecord>("Customer", true)));
+            }
+        }
+
+        [Fact]
         public void InsertRoutesRecordsByDatabaseKeyAndSkipsAnUnknownKey()
         {
             var tokyo = new TestRecord { Id = 1, DatabaseKey = "Tokyo" };

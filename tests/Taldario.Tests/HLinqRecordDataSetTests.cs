@@ -62,6 +62,35 @@ namespace Taldario.Tests
         }
 
         [Fact]
+        public void CustomConfigurationIsReadByNameNotByPosition()
+        {
+            var record = Create();
+            var path = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(path, @"<HLinqRecord>
+  <Configuration>
+    <ConnectionString>Server=(local)</ConnectionString>
+    <SecurityClassName>ShopSecurity</SecurityClassName>
+    <SecurityDllFileName>Shop.Security.dll</SecurityDllFileName>
+    <DatabaseClassName>ShopDatabase</DatabaseClassName>
+    <DatabaseDllFileName>Shop.Data.dll</DatabaseDllFileName>
+    <MessageFileName>Message.xml</MessageFileName>
+    <SchemaFileName>Shop.xml</SchemaFileName>
+  </Configuration>
+</HLinqRecord>");
+                record.LoadCustomFile(path);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+
+            Assert.Equal("Shop.xml", record.SchemaFileName);
+            Assert.Equal("Server=(local)", record.ConnectionString);
+        }
+
+        [Fact]
         public void MissingFileChangesNothing()
         {
             var record = Create();

@@ -188,8 +188,8 @@ namespace Taldario.Core
                             }
                         }
                     );
-                thread.Start();
                 thread.IsBackground = true;
+                thread.Start();
                 threads.Add(thread);
             }
 

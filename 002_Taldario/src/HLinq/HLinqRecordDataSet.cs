@@ -188,7 +188,7 @@ namespace Taldario.HLinq
                 os = new object[dtTable.Columns.Count];
                 for (int i = 0; i < dtTable.Columns.Count; i++)
                 {
-                    os[i] = dtTable.Rows[0][dtTable.Columns[i].ColumnName];
+                    os[i] = dtTable.Rows[0][Configuration.Columns[i].ColumnName];
                 }
                 Configuration.Rows.Add(os);
             }
