@@ -37,20 +37,26 @@ namespace Taldario.Tests
             return record;
         }
 
-        [Fact]
-        public void CustomFileOverridesTheSettings()
+        private static HLinqRecordDataSet LoadCustom(string xml)
         {
             var record = Create();
             var path = Path.GetTempFileName();
             try
             {
-                File.WriteAllText(path, CustomFile);
+                File.WriteAllText(path, xml);
                 record.LoadCustomFile(path);
             }
             finally
             {
                 File.Delete(path);
             }
+            return record;
+        }
+
+        [Fact]
+        public void CustomFileOverridesTheSettings()
+        {
+            var record = LoadCustom(CustomFile);
 
             Assert.Equal("ShopDatabase", record.DatabaseClassName);
             Assert.Equal("Server=(local)", record.ConnectionString);
@@ -64,11 +70,7 @@ namespace Taldario.Tests
         [Fact]
         public void CustomConfigurationIsReadByNameNotByPosition()
         {
-            var record = Create();
-            var path = Path.GetTempFileName();
-            try
-            {
-                File.WriteAllText(path, @"<HLinqRecord>
+            var record = LoadCustom(@"<HLinqRecord>
   <Configuration>
     <ConnectionString>Server=(local)</ConnectionString>
     <SecurityClassName>ShopSecurity</SecurityClassName>
@@ -79,12 +81,6 @@ namespace Taldario.Tests
     <SchemaFileName>Shop.xml</SchemaFileName>
   </Configuration>
 </HLinqRecord>");
-                record.LoadCustomFile(path);
-            }
-            finally
-            {
-                File.Delete(path);
-            }
 
             Assert.Equal("Shop.xml", record.SchemaFileName);
             Assert.Equal("Server=(local)", record.ConnectionString);
