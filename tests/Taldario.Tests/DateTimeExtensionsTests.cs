@@ -46,6 +46,8 @@ namespace Taldario.Tests
             Assert.Equal("", ((DateTime?)null).ToString(DateFormat.yyyyMMdd, "-"));
             Assert.Equal("12-2026-18 09.05", Day.ToString(DateFormat.MMyyyydd, "-", false, TimeFormat.hhmm, "."));
             Assert.Equal("18-2026-12 09.05.30", new DateTimeOffset(Day).ToString(DateFormat.ddyyyyMM, "-", false, TimeFormat.hhmmdd, "."));
+            Assert.Equal("2026-12-18 14.05", Day.AddHours(5).ToString(DateFormat.yyyyMMdd, "-", false, TimeFormat.hhmm, "."));
+            Assert.Equal("2026-12-18 14.05.30", new DateTimeOffset(Day.AddHours(5)).ToString(DateFormat.yyyyMMdd, "-", false, TimeFormat.hhmmdd, "."));
             Assert.Equal(new[] { 18, 12, 2026 }, DateFormat.ddMMyyyy.SortYearMonthDay(2026, 12, 18));
             Assert.Equal("dd/MM", DateFormat.yyyyddMM.ToMMdd());
         }

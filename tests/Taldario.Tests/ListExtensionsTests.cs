@@ -47,6 +47,7 @@ namespace Taldario.Tests
             Assert.Equal(2, three.FillList(5).Count);
             Assert.Equal(3, new List<Item>(new Item[7]).FillList(5).Count);
             Assert.Empty(new List<Item>(new Item[5]).FillList(5));
+            Assert.Empty(new List<Item>(new Item[10]).FillList(5));
             Assert.Empty(three.FillList(-1));
         }
 

@@ -56,7 +56,7 @@ namespace Taldario.Tests
                 }
             };
 
-            scheduler.Change(0, 1000);
+            scheduler.Start();
             try
             {
                 Assert.True(executedSignal.Wait(10000));
@@ -88,7 +88,7 @@ namespace Taldario.Tests
             scheduler.Executed += (s, e) => executed = true;
             scheduler.Error += (s, e) => { error = e; signal.Set(); };
 
-            scheduler.Change(0, 1000);
+            scheduler.Start();
             try
             {
                 Assert.True(signal.Wait(10000));

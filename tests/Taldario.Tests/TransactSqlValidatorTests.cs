@@ -19,8 +19,18 @@ namespace Taldario.Tests
             Assert.False(TransactSqlValidator.IsSqlInt32("1.5"));
             Assert.True(TransactSqlValidator.IsSqlInt64("-9223372036854775807"));
             Assert.False(TransactSqlValidator.IsSqlInt64("99999999999999999999"));
-            Assert.True(TransactSqlValidator.IsSqlDecimal("1234567890123456789012345678"));
-            Assert.False(TransactSqlValidator.IsSqlDecimal("12345678901234567890123456789"));
+            Assert.True(TransactSqlValidator.IsSqlDecimal("12345678901234567890123456789012345678"));
+            Assert.False(TransactSqlValidator.IsSqlDecimal("123456789012345678901234567890123456789"));
+        }
+
+        [Fact]
+        public void FloatingAndDecimalTypesAcceptAFraction()
+        {
+            Assert.True(TransactSqlValidator.IsSqlSingle("-1.5"));
+            Assert.True(TransactSqlValidator.IsSqlSingle("2.5E+10"));
+            Assert.False(TransactSqlValidator.IsSqlSingle("1E+39"));
+            Assert.True(TransactSqlValidator.IsSqlDouble("3.14"));
+            Assert.True(TransactSqlValidator.IsSqlDecimal("-123.45"));
         }
 
         [Fact]

@@ -67,6 +67,9 @@ namespace Taldario.Tests
 
             Assert.Equal(new[] { "a", "a1" }, Names(result));
             Assert.Equal(new[] { "a", "a1" }, visited);
+
+            Assert.Equal(new[] { "root", "a", "a1", "b" }, Names(tree.GetElements(2)));
+            Assert.Equal(new[] { "a", "a1" }, visited);
         }
 
         [Fact]

@@ -24,6 +24,8 @@ namespace Taldario.Tests
             Assert.True(Validator.IsDecimalFormat("123.45", 3, 2));
             Assert.False(Validator.IsDecimalFormat("123.456", 3, 2));
             Assert.False(Validator.IsDecimalFormat("1234", 3, 2));
+            Assert.True(Validator.IsTimeSpan("01:30:00"));
+            Assert.False(Validator.IsTimeSpan("1 hour"));
         }
 
         [Fact]
@@ -49,6 +51,9 @@ namespace Taldario.Tests
             Assert.True(Validator.IsOverlap(day, day.AddDays(5), day.AddDays(3), day.AddDays(8)));
             Assert.True(Validator.IsOverlap(day.AddDays(1), day.AddDays(2), day, day.AddDays(8)));
             Assert.False(Validator.IsOverlap(day, day.AddDays(5), day.AddDays(5), day.AddDays(8)));
+            Assert.True(Validator.IsOverlap(day, day.AddDays(5), day, day.AddDays(5)));
+            Assert.True(Validator.IsOverlap(day, day.AddDays(5), day, day.AddDays(3)));
+            Assert.True(Validator.IsOverlap(day.AddDays(2), day.AddDays(5), day, day.AddDays(5)));
             Assert.True(Validator.IsOverlapEqual(day, day.AddDays(5), day.AddDays(5), day.AddDays(8)));
             Assert.False(Validator.IsOverlapEqual(day, day.AddDays(4), day.AddDays(5), day.AddDays(8)));
             Assert.True(Validator.IsIn(day.AddDays(1), day, day.AddDays(2)));
@@ -92,6 +97,7 @@ namespace Taldario.Tests
             Assert.True(Validator.IsKatakana("カタカナ"));
             Assert.False(Validator.IsKatakana("ひらがな"));
             Assert.True(Validator.IsHanKakuKatakana("ｶﾀｶﾅ"));
+            Assert.True(Validator.IsHanKakuKatakana("ｷｬｯﾁｰｦ"));
             Assert.False(Validator.IsHanKakuKatakana("カタカナ"));
         }
 

@@ -79,12 +79,12 @@ namespace Taldario.Core
         {
             bool result = false;
 
-            SqlDouble sqlLongItem = new SqlDouble(0);
+            SqlDecimal sqlLongItem = new SqlDecimal(0);
             Regex rx = new Regex("^[-]?[\\d]{1,20}$");
 
             if (rx.IsMatch(value.ToString()))
             {
-                sqlLongItem = SqlDouble.Parse(value.ToString());
+                sqlLongItem = SqlDecimal.Parse(value.ToString());
                 if (sqlLongItem >= SqlInt64.MinValue && sqlLongItem <= SqlInt64.MaxValue)
                 {
                     result = true;
@@ -100,7 +100,7 @@ namespace Taldario.Core
             bool result = false;
 
             SqlDouble sqlLongItem = new SqlDouble(0);
-            Regex rx = new Regex("^[-]?[\\d]{1,38}$");
+            Regex rx = new Regex("^[-]?[\\d]{1,38}([.][\\d]+)?([eE][-+]?[\\d]{1,2})?$");
 
             if (rx.IsMatch(value.ToString()))
             {
@@ -120,7 +120,7 @@ namespace Taldario.Core
             bool result = false;
 
             SqlDouble sqlLongItem = new SqlDouble(0);
-            Regex rx = new Regex("^[-]?[\\d]{1,38}$");
+            Regex rx = new Regex("^[-]?[\\d]{1,38}([.][\\d]+)?([eE][-+]?[\\d]{1,3})?$");
 
             if (rx.IsMatch(value.ToString()))
             {
@@ -145,7 +145,7 @@ namespace Taldario.Core
             bool result = false;
 
             SqlDecimal sqlLongItem = new SqlDecimal(0);
-            Regex rx = new Regex("^[-]?[\\d]{1,28}$");
+            Regex rx = new Regex("^[-]?[\\d]{1,38}([.][\\d]{1,38})?$");
 
             if (rx.IsMatch(value.ToString()))
             {

@@ -149,6 +149,8 @@ namespace Taldario.Core
 		public List<T> GetElements(int maxLayer)
 		{
 			_MaxLayer = maxLayer;
+			_MatchMethod = null;
+			_ActionMethod = null;
 
 			return GetElements();
 		}
@@ -162,6 +164,7 @@ namespace Taldario.Core
 		{
 			_MaxLayer = maxLayer;
 			_MatchMethod = match;
+			_ActionMethod = null;
 
 			return GetElements();
 		}

@@ -353,11 +353,11 @@ namespace Taldario.Core
             {
                 result = true;
             }
-            else if ((start1 < start2 && start2 < end2 && end2 < end1))
+            else if ((start1 <= start2 && start2 < end2 && end2 <= end1))
             {
                 result = true;
             }
-            else if ((start2 < start1 && start1 < end1 && end1 < end2))
+            else if ((start2 <= start1 && start1 < end1 && end1 <= end2))
             {
                 result = true;
             }
@@ -619,7 +619,7 @@ namespace Taldario.Core
 
             //文字列の文字数が
             //半角数字のみかどうかにより解析
-            bool strRet = RegexList.ByteWidthFigure.IsMatch(strTmp);
+            bool strRet = strTmp.Length > 0 && RegexList.ByteWidthFigure.IsMatch(strTmp);
 
             //規定数より大きければ ret = false
             if (strRet && (strTarget.Length > maxLength))
@@ -795,7 +795,8 @@ namespace Taldario.Core
         /// <param name="o">判定したい値</param>
         public static bool IsTimeSpan(object o)
         {
-            return o is TimeSpan;
+            TimeSpan work = TimeSpan.Zero;
+            return o is TimeSpan || TimeSpan.TryParse(Cast.ToStringOrEmpty(o), out work);
         }
 
         #region [CheckByte_CheckCharCount] 文字数・バイト数のチェックルーチン
@@ -927,7 +928,7 @@ namespace Taldario.Core
 
             public static readonly Regex Kana = new Regex("^\\p{IsKatakana}*$");
 
-            public static readonly Regex ByteWidthKana = new Regex("^[ ｱ-ﾝﾞﾟ]+$");
+            public static readonly Regex ByteWidthKana = new Regex("^[ ｦ-ﾝﾞﾟ]+$");
         }
     }
 }

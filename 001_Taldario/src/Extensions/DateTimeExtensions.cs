@@ -272,11 +272,11 @@ namespace Taldario.Extensions
 			switch ( timeFormat )
 			{
 			case TimeFormat.hhmmdd:
-				timeFormatString = String.Format("hh{0}mm{0}ss", timeSeparator);
+				timeFormatString = String.Format("HH{0}mm{0}ss", timeSeparator);
 				break;
 
 			case TimeFormat.hhmm:
-				timeFormatString = String.Format("hh{0}mm", timeSeparator);
+				timeFormatString = String.Format("HH{0}mm", timeSeparator);
 				break;
 			}
 
@@ -316,7 +316,7 @@ namespace Taldario.Extensions
 		public static string ToString(this DateTimeOffset datetime, DateFormat dateFormat, string dateSeparator, bool showDayOfWeek, TimeFormat timeFormat, string timeSeparator)
 		{
 			String dateFormatString = GetDateFormatString(dateFormat, dateSeparator);
-			// Unlike the DateTime overload, an unlisted TimeFormat falls back to hh:mm:ss here.
+			// Unlike the DateTime overload, an unlisted TimeFormat falls back to HH:mm:ss here.
 			String timeFormatString = GetTimeFormatString(timeFormat, timeSeparator);
 
 			if ( showDayOfWeek )
@@ -509,14 +509,14 @@ namespace Taldario.Extensions
 			{
 			// TimeFormat.hhmmdd yields an hour, minute and second pattern.
 			case TimeFormat.hhmmdd:
-				return String.Format("hh{0}mm{0}ss", timeSeparator);
+				return String.Format("HH{0}mm{0}ss", timeSeparator);
 
 			case TimeFormat.hhmm:
-				return String.Format("hh{0}mm", timeSeparator);
+				return String.Format("HH{0}mm", timeSeparator);
 
 			default:
 				// Unlisted values use ':' regardless of timeSeparator.
-				return "hh:mm:ss";
+				return "HH:mm:ss";
 			}
 		}
 	}

@@ -45,8 +45,9 @@ namespace Taldario.Extensions {
                     result[DivideResult.NewOnly].Add(newList[i]);
                 }
             }
+            var oldBoth = new List<T>(result[DivideResult.OldBoth]);
             for (var i = 0; i < oldList.Count; i++) {
-                if (!result[DivideResult.OldBoth].Contains(oldList[i])) {
+                if (!oldBoth.Remove(oldList[i])) {
                     result[DivideResult.OldOnly].Add(oldList[i]);
                 }
             }
@@ -58,7 +59,7 @@ namespace Taldario.Extensions {
             if (inRowCount < 0 || list.Count == inRowCount) {
                 return result;
             }
-            fillCount = inRowCount - (list.Count % inRowCount);
+            fillCount = (inRowCount - (list.Count % inRowCount)) % inRowCount;
             for (var i = 0; i < fillCount; i++) {
                 result.Add(new T());
             }

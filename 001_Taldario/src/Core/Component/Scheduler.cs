@@ -5,6 +5,8 @@ using System.Threading;
 namespace Taldario.Core.Component {
     public class Scheduler {
         int _OneMinute = 60000;
+        int _HalfSecond = 500;
+        long _LastSecond = -1;
         Timer _Timer = null;
         public event EventHandler Started = null;
         public event EventHandler Stopped = null;
@@ -21,7 +23,7 @@ namespace Taldario.Core.Component {
             _Timer = new Timer(this.Execute, null, Timeout.Infinite, _OneMinute);
          }
         public void Start() {
-            _Timer.Change(0, _OneMinute);
+            _Timer.Change(0, _HalfSecond);
             OnStarted();
         }
         public void Change(int dueTime, int period) {
@@ -33,6 +35,12 @@ namespace Taldario.Core.Component {
         }
         private void Execute(Object state) {
             var now = DateTime.Now;
+            // Ticks twice a second so that no second is missed, and checks each second once.
+            var second = now.Ticks / TimeSpan.TicksPerSecond;
+            if (second == _LastSecond) {
+                return;
+            }
+            _LastSecond = second;
             var executedCount = 0;
             for (var i = 0; i < _Commands.Count; i++) {
                 if (!_Commands[i].Schedule.IsExecute(now)) {

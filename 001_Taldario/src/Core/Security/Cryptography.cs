@@ -24,9 +24,10 @@ namespace Taldario.Core.Security
 
             // 暗号化する 
             byte[] result;
+            using (aes)
             using (System.IO.MemoryStream mStream = new System.IO.MemoryStream())
             {
-                ICryptoTransform transform = aes.CreateEncryptor();
+                using (ICryptoTransform transform = aes.CreateEncryptor())
                 using (CryptoStream cStream = new CryptoStream(mStream, transform,
                     CryptoStreamMode.Write))
                 {
@@ -62,9 +63,10 @@ namespace Taldario.Core.Security
             byte[] buffer =Convert.FromBase64String(str);
 
             // 複合化する 
+            using (aes)
             using (System.IO.MemoryStream mStream = new System.IO.MemoryStream(buffer))
             {
-                ICryptoTransform transform = aes.CreateDecryptor();
+                using (ICryptoTransform transform = aes.CreateDecryptor())
                 using (CryptoStream cStream = new CryptoStream(mStream, transform,
                     CryptoStreamMode.Read))
                 {
