@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -57,6 +58,23 @@ namespace Taldario.Tests
             Assert.Equal(new[] { tokyo }, _Tokyo.Table("Customer").Records);
             Assert.Equal(new[] { osaka }, _Osaka.Table("Customer").Records);
             Assert.Equal(IsolationLevel.Serializable, _Tokyo.Table("Customer").IsolationLevels.Single());
+        }
+
+        [Fact]
+        public void ParallelWorkReturnsAfterEveryThreadAndRaisesItsErrors()
+        {
+            _Tokyo.Table("Customer").Delay = 200;
+            var failure = new InvalidOperationException("Osaka is down");
+            _Osaka.Table("Customer").Failure = failure;
+            var tokyo = new TestRecord { Id = 1, DatabaseKey = "Tokyo" };
+
+            var error = Assert.Throws<AggregateException>(() => _All.Insert("Customer", true, IsolationLevel.ReadCommitted,
+                tokyo, new TestRecord { Id = 2, DatabaseKey = "Osaka" }));
+
+            Assert.Equal(new[] { tokyo }, _Tokyo.Table("Customer").Records);
+            Assert.Same(failure, error.InnerExceptions.Single());
+            error = Assert.Throws<AggregateException>(() => _All.SelectAll<TestRecord>("Customer", true));
+            Assert.Same(failure, error.InnerExceptions.Single());
         }
 
         [Fact]

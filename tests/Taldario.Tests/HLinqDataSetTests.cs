@@ -29,6 +29,7 @@ namespace Taldario.Tests
         public void ConvertToV001AddsConfigurationAndTheTimeStampColumn()
         {
             var schema = CreateSchema();
+            schema.Table.AddRow("Audit", 2, "監査", true, true, null, "Master", "");
             Assert.True(schema.IsBetaVersion());
 
             schema.ConvertVersion(HLinqDataSet.Version.V001);
@@ -40,6 +41,7 @@ namespace Taldario.Tests
             Assert.Equal(3.0, timeStamp["Ordinal"]);
             Assert.Equal("Timestamp", timeStamp["ColumnType"]);
             Assert.Null(schema.Column.SelectBy_PrimaryKey("Log", "TimeStampColumn"));
+            Assert.Equal(1.0, schema.Column.SelectBy_PrimaryKey("Audit", "TimeStampColumn")["Ordinal"]);
         }
 
         [Fact]
@@ -84,6 +86,7 @@ namespace Taldario.Tests
             Assert.Equal(new[] { "Id", "UpdatedAt" }, Array.ConvertAll(schema.Column.SelectBy_TableName("Customer"), r => r["ColumnName"]));
             Assert.Equal(1, schema.Column.GetColumnIndex("Customer", "UpdatedAt"));
             Assert.Equal(-1, schema.Column.GetColumnIndex("Customer", "Name"));
+            Assert.Empty(schema.Column.SelectBy_TableName("Customer's"));
             Assert.Equal(new[] { 0 }, schema.Column.GetPrimaryKeyColumnIndexBy_TableName("Customer"));
             Assert.Equal("UpdatedAt", schema.Column.SelectBy_PrimaryKey("Customer", 1)["ColumnName"]);
             Assert.Equal(new[] { "Master" }, schema.Table.GetTableTypeNameList());

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
 using Taldario.Core;
 using Xunit;
 
@@ -29,6 +33,35 @@ namespace Taldario.Tests
             Assert.Equal("Name", name.PropertyName);
             Assert.Same(name, PropertyChangedEventArgsFactory.Create("Name"));
             Assert.NotSame(name, PropertyChangedEventArgsFactory.Create("Age"));
+        }
+
+        [Fact]
+        public void PropertyChangedEventArgsMadeOnManyThreadsAreStillOneInstanceAName()
+        {
+            var errors = new List<Exception>();
+            var threads = Enumerable.Range(0, 4).Select(n => new Thread(() =>
+            {
+                try
+                {
+                    for (var i = 0; i < 10000; i++)
+                    {
+                        var name = "Column" + n + "_" + i;
+                        Assert.Same(PropertyChangedEventArgsFactory.Create(name), PropertyChangedEventArgsFactory.Create(name));
+                    }
+                }
+                catch (Exception ex)
+                {
+                    lock (errors)
+                    {
+                        errors.Add(ex);
+                    }
+                }
+            })).ToList();
+
+            threads.ForEach(t => t.Start());
+            threads.ForEach(t => t.Join());
+
+            Assert.Empty(errors);
         }
 
         private class Transaction : ITransaction

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Threading;
 using Taldario.Core;
 
 namespace Taldario.Tests
@@ -13,9 +14,14 @@ namespace Taldario.Tests
         public List<TestRecord> Records { get; } = new List<TestRecord>();
         public List<IsolationLevel> IsolationLevels { get; } = new List<IsolationLevel>();
         public Exception Failure { get; set; }
+        public int Delay { get; set; }
 
         public IDatabaseRecord[] SelectAll()
         {
+            if (Failure != null)
+            {
+                throw Failure;
+            }
             return Records.ToArray();
         }
 
@@ -59,6 +65,7 @@ namespace Taldario.Tests
         private void Begin(IsolationLevel isolationLevel)
         {
             IsolationLevels.Add(isolationLevel);
+            Thread.Sleep(Delay);
             if (Failure != null)
             {
                 throw Failure;

@@ -170,6 +170,7 @@ namespace Taldario.Core
         {
             List<R> result = new List<R>();
             List<Thread> threads = new List<Thread>();
+            List<Exception> errors = new List<Exception>();
             Thread thread = null;
             IHLinqDatabase database = null;
 
@@ -182,9 +183,19 @@ namespace Taldario.Core
 
                 thread = new Thread(() =>
                         {
-                            lock (result.GetType())
+                            try
                             {
-                                result.AddRange(inFunction.Invoke(t));
+                                lock (result.GetType())
+                                {
+                                    result.AddRange(inFunction.Invoke(t));
+                                }
+                            }
+                            catch (Exception ex)
+                            {
+                                lock (errors)
+                                {
+                                    errors.Add(ex);
+                                }
                             }
                         }
                     );
@@ -196,6 +207,10 @@ namespace Taldario.Core
             foreach (Thread started in threads)
             {
                 started.Join();
+            }
+            if (errors.Count > 0)
+            {
+                throw new AggregateException(errors);
             }
 
             return result;
@@ -235,6 +250,8 @@ namespace Taldario.Core
         {
             Dictionary<string, List<IDatabaseRecord>> rs = DivideList(records);
             IHLinqDatabase database = null;
+            List<Thread> threads = new List<Thread>();
+            List<Exception> errors = new List<Exception>();
             Thread thread = null;
 
             database = null;
@@ -252,9 +269,33 @@ namespace Taldario.Core
                 database = _Databases[key];
                 ITableRecordService t = database[tableName];
 
-                thread = new Thread(() => inAction.Invoke(t, databaseRecords.ToArray()));
+                thread = new Thread(() =>
+                        {
+                            try
+                            {
+                                inAction.Invoke(t, databaseRecords.ToArray());
+                            }
+                            catch (Exception ex)
+                            {
+                                lock (errors)
+                                {
+                                    errors.Add(ex);
+                                }
+                            }
+                        }
+                    );
                 thread.IsBackground = true;
                 thread.Start();
+                threads.Add(thread);
+            }
+
+            foreach (Thread started in threads)
+            {
+                started.Join();
+            }
+            if (errors.Count > 0)
+            {
+                throw new AggregateException(errors);
             }
         }
     }

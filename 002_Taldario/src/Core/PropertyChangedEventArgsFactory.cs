@@ -9,11 +9,14 @@ namespace Taldario.Core
 
         public static PropertyChangedEventArgs Create(string name)
         {
-            if (EventArgsList.ContainsKey(name) == false)
+            lock (EventArgsList)
             {
-                EventArgsList[name] = new PropertyChangedEventArgs(name);
+                if (EventArgsList.ContainsKey(name) == false)
+                {
+                    EventArgsList[name] = new PropertyChangedEventArgs(name);
+                }
+                return EventArgsList[name];
             }
-            return EventArgsList[name];
         }
     }
 }

@@ -230,6 +230,7 @@ namespace Taldario.HLinq {
 				name = tableRow["TableName"].ToString();
 				hasTimeStamp = tableRow["HasTimeStampColumn"] as bool?;
 				rows = columnTable.SelectBy_TableName(name);
+				maxIndex = 0;
 				if (rows.Length > 0) {
 					maxIndex = rows.Max(dr => dr["Ordinal"].ToInt32(maxIndex + 1));
 				}
@@ -305,15 +306,15 @@ namespace Taldario.HLinq {
 			}
 
 			public DataRow[] SelectBy_RelationName(string relationName) {
-				return Select(string.Format("RelationName = '{0}'", relationName), "Ordinal asc");
+				return Select(string.Format("RelationName = '{0}'", relationName.Replace("'", "''")), "Ordinal asc");
 			}
 
 			public DataRow[] SelectBy_ParentTableName(string tableName) {
-				return Select(string.Format("ParentTableName = '{0}'", tableName), "Ordinal asc");
+				return Select(string.Format("ParentTableName = '{0}'", tableName.Replace("'", "''")), "Ordinal asc");
 			}
 
 			public DataRow[] SelectBy_ChildTableName(string tableName) {
-				return Select(string.Format("ChildTableName = '{0}'", tableName), "Ordinal asc");
+				return Select(string.Format("ChildTableName = '{0}'", tableName.Replace("'", "''")), "Ordinal asc");
 			}
 
 			public DataRow SelectBy_PrimaryKey(string tableName, string columnName) {
@@ -328,7 +329,7 @@ namespace Taldario.HLinq {
 				if (row == null) {
 					rows = new DataRow[0];
 				} else {
-					rows = Select(string.Format("RelationName = '{0}'", row["RelationName"].ToString()), "Ordinal asc");
+					rows = Select(string.Format("RelationName = '{0}'", row["RelationName"].ToString().Replace("'", "''")), "Ordinal asc");
 				}
 
 				return rows;
@@ -394,13 +395,13 @@ namespace Taldario.HLinq {
 
 			public DataRow[] SelectBy_TableName(string tableName) {
 				var rows = default(DataRow[]);
-				rows = Select(string.Format("TableName = '{0}'", tableName), "StoredProcedureName asc");
+				rows = Select(string.Format("TableName = '{0}'", tableName.Replace("'", "''")), "StoredProcedureName asc");
 				return rows;
 			}
 
 			public DataRow[] SelectBy_StoredProcedureName(string storedProcedureName) {
 				var rows = default(DataRow[]);
-				rows = Select(string.Format("StoredProcedureName = '{0}'", storedProcedureName), "TableName asc");
+				rows = Select(string.Format("StoredProcedureName = '{0}'", storedProcedureName.Replace("'", "''")), "TableName asc");
 				return rows;
 			}
 
@@ -425,7 +426,7 @@ namespace Taldario.HLinq {
 
 			public DataRow[] SelectBy_StoredProcedureName(string storedProcedureName) {
 				var rows = default(DataRow[]);
-				rows = Select(string.Format("StoredProcedureName = '{0}'", storedProcedureName), "Ordinal asc");
+				rows = Select(string.Format("StoredProcedureName = '{0}'", storedProcedureName.Replace("'", "''")), "Ordinal asc");
 				return rows;
 			}
 
@@ -559,7 +560,7 @@ namespace Taldario.HLinq {
 
 			public DataRow[] SelectBy_TableName(string tableName) {
 				var rows = default(DataRow[]);
-				rows = Select(string.Format("TableName = '{0}'", tableName), "Ordinal asc");
+				rows = Select(string.Format("TableName = '{0}'", tableName.Replace("'", "''")), "Ordinal asc");
 				return rows;
 			}
 
@@ -842,14 +843,14 @@ namespace Taldario.HLinq {
 
 			public DataRow[] SelectBy_StoredProcedureName(string storedProcedureName) {
 				var rows = default(DataRow[]);
-				rows = Select(string.Format("StoredProcedureName = '{0}'", storedProcedureName), "Ordinal asc");
+				rows = Select(string.Format("StoredProcedureName = '{0}'", storedProcedureName.Replace("'", "''")), "Ordinal asc");
 				return rows;
 			}
 
 			public DataRow SelectBy_PrimaryKey(string storedProcedureName, string resultSetName) {
 				var rows = default(DataRow[]);
 				rows = Select(string.Format("StoredProcedureName = '{0}' AND ResultSetName = '{1}'",
-					storedProcedureName, resultSetName));
+					storedProcedureName.Replace("'", "''"), resultSetName.Replace("'", "''")));
 				if (rows.Length == 1) {
 					return rows[0];
 				}
