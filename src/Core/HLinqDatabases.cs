@@ -15,7 +15,7 @@ namespace Taldario.Core
         {
             try
             {
-                _ReaderWriter.AcquireWriterLock(-1);
+                _ReaderWriter.AcquireWriterLock(Timeout.Infinite);
 
                 _Databases[inClassNameKey] = inDatabase;
             }
@@ -29,7 +29,7 @@ namespace Taldario.Core
         {
             try
             {
-                _ReaderWriter.AcquireReaderLock(-1);
+                _ReaderWriter.AcquireReaderLock(Timeout.Infinite);
 
                 if (_Databases.ContainsKey(inClassNameKey) == false)
                 {
@@ -53,7 +53,7 @@ namespace Taldario.Core
         {
             try
             {
-                _ReaderWriter.AcquireReaderLock(-1);
+                _ReaderWriter.AcquireReaderLock(Timeout.Infinite);
 
                 if (_Databases.ContainsKey(inClassNameKey) == false)
                 {

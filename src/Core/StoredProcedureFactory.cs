@@ -14,7 +14,7 @@ namespace Taldario.Core
         {
             try
             {
-                _ReaderWriter.AcquireReaderLock(-1);
+                _ReaderWriter.AcquireReaderLock(Timeout.Infinite);
 
                 if (_constructorList.ContainsKey(name) == false)
                 {
@@ -33,7 +33,7 @@ namespace Taldario.Core
         {
             try
             {
-                _ReaderWriter.AcquireWriterLock(-1);
+                _ReaderWriter.AcquireWriterLock(Timeout.Infinite);
                 _constructorList[name] = constructor;
             }
             finally
