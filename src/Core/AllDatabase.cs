@@ -150,11 +150,9 @@ namespace Taldario.Core
         {
             List<R> result = new List<R>();
             ITableRecordService t = null;
-            IHLinqDatabase database = null;
 
-            foreach (T databaseWithJapaneseKey in _Databases.Values)
+            foreach (T database in _Databases.Values)
             {
-                database = (IHLinqDatabase)databaseWithJapaneseKey;
                 t = database[tableName];
                 result.AddRange(inFunction.Invoke(t));
             }
@@ -172,13 +170,9 @@ namespace Taldario.Core
             List<Thread> threads = new List<Thread>();
             List<Exception> errors = new List<Exception>();
             Thread thread = null;
-            IHLinqDatabase database = null;
 
-            thread = null;
-
-            foreach (T databaseWithJapaneseKey in _Databases.Values)
+            foreach (T database in _Databases.Values)
             {
-                database = (IHLinqDatabase)databaseWithJapaneseKey;
                 ITableRecordService t = database[tableName];
 
                 thread = new Thread(() =>
@@ -253,9 +247,6 @@ namespace Taldario.Core
             List<Thread> threads = new List<Thread>();
             List<Exception> errors = new List<Exception>();
             Thread thread = null;
-
-            database = null;
-            thread = null;
 
             foreach (string key in rs.Keys)
             {

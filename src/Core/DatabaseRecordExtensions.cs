@@ -89,7 +89,7 @@ namespace Taldario.Core
 
             foreach (string tableName in tables.Keys)
             {
-                result[tableName] = (IDataReader)tables[tableName].CreateDataReader();
+                result[tableName] = tables[tableName].CreateDataReader();
             }
             return result;
         }

@@ -119,14 +119,13 @@ namespace Taldario.Core
         {
             bool result = false;
 
-            SqlDouble sqlLongItem = new SqlDouble(0);
             Regex rx = new Regex("^[-]?[\\d]{1,38}([.][\\d]+)?([eE][-+]?[\\d]{1,3})?$");
 
             if (rx.IsMatch(value.ToString()))
             {
                 try
                 {
-                    sqlLongItem = SqlDouble.Parse(value.ToString());
+                    SqlDouble.Parse(value.ToString());
                     result = true;
                 }
                 catch
@@ -144,14 +143,13 @@ namespace Taldario.Core
         {
             bool result = false;
 
-            SqlDecimal sqlLongItem = new SqlDecimal(0);
             Regex rx = new Regex("^[-]?[\\d]{1,38}([.][\\d]{1,38})?$");
 
             if (rx.IsMatch(value.ToString()))
             {
                 try
                 {
-                    sqlLongItem = SqlDecimal.Parse(value.ToString());
+                    SqlDecimal.Parse(value.ToString());
                     result = true;
                 }
                 catch
@@ -170,7 +168,7 @@ namespace Taldario.Core
             bool result = false;
             try
             {
-                SqlDateTime sqlLongItem = SqlDateTime.Parse(value.ToString());
+                SqlDateTime.Parse(value.ToString());
                 result = true;
             }
             catch
@@ -188,7 +186,7 @@ namespace Taldario.Core
             bool result = false;
             try
             {
-                SqlBoolean sqlLongItem = SqlBoolean.Parse(value.ToString());
+                SqlBoolean.Parse(value.ToString());
                 result = true;
             }
             catch
@@ -206,7 +204,7 @@ namespace Taldario.Core
             bool result = false;
             try
             {
-                SqlGuid sqlLongItem = SqlGuid.Parse(value.ToString());
+                SqlGuid.Parse(value.ToString());
                 result = true;
             }
             catch
@@ -224,7 +222,7 @@ namespace Taldario.Core
             bool result = false;
             try
             {
-                SqlMoney sqlLongItem = SqlMoney.Parse(value.ToString());
+                SqlMoney.Parse(value.ToString());
                 result = true;
             }
             catch

@@ -22,7 +22,7 @@ namespace Taldario.Core
 
             try
             {
-                Guid work = new Guid(Cast.ToStringOrEmpty(value));
+                new Guid(Cast.ToStringOrEmpty(value));
                 result = true;
             }
             catch
@@ -494,10 +494,7 @@ namespace Taldario.Core
                 //バイト配列を変換
                 Byte[] destChkBytes =
                     Encoding.Convert(srcEncoding, destEncoding, srcChkBytes);
-                //変換されたバイト配列を文字配列に変換
-                Char[] destChkChars = destEncoding.GetChars(destChkBytes);
-
-                //もとの文字(srcChkStr)と文字コード変換した文字配列(destChkChars)が
+                //もとの文字(strChk)と文字コード変換した文字列が
                 //等しいかチェック
                 if (strChk != destEncoding.GetString(destChkBytes))
                 {
