@@ -72,7 +72,7 @@ namespace Taldario.Core
             }
             else
             {
-                ActionAsSequestial(tableName,
+                ActionAsSequential(tableName,
                     (ITableRecordService t, IDatabaseRecord[] rr) =>
                         t.Insert(isolationLevel, rr)
                     ,
@@ -93,7 +93,7 @@ namespace Taldario.Core
             }
             else
             {
-                ActionAsSequestial(tableName,
+                ActionAsSequential(tableName,
                     (ITableRecordService t, IDatabaseRecord[] rr) =>
                         t.Update(isolationLevel, rr)
                     ,
@@ -114,7 +114,7 @@ namespace Taldario.Core
             }
             else
             {
-                ActionAsSequestial(tableName,
+                ActionAsSequential(tableName,
                     (ITableRecordService t, IDatabaseRecord[] rr) =>
                         t.Delete(isolationLevel, rr)
                     ,
@@ -210,7 +210,7 @@ namespace Taldario.Core
             return result;
         }
 
-        private void ActionAsSequestial(
+        private void ActionAsSequential(
             string tableName,
             Action<ITableRecordService, IDatabaseRecord[]> inAction,
             params IDatabaseRecord[] records

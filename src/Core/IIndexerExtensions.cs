@@ -16,15 +16,15 @@ namespace Taldario.Core
 
         public static void Copy<K, V, T>(this List<T> source, List<T> target, Func<T, T, bool> match, params K[] keys) where T : IIndexer<K, V>
         {
-            T _target = default(T);
+            T targetItem = default(T);
             for (int i = 0; i < source.Count; i++)
             {
-                _target = target.Find(r => match(r, source[i]));
-                if (_target != null)
+                targetItem = target.Find(r => match(r, source[i]));
+                if (targetItem != null)
                 {
                     foreach (var item in keys)
                     {
-                        _target[item] = source[i][item];
+                        targetItem[item] = source[i][item];
                     }
                 }
                 

@@ -79,13 +79,13 @@ namespace Taldario.Core
         {
             bool result = false;
 
-            SqlDecimal sqlLongItem = new SqlDecimal(0);
+            SqlDecimal sqlDecimalItem = new SqlDecimal(0);
             Regex rx = new Regex("^[-]?[\\d]{1,20}$");
 
             if (rx.IsMatch(value.ToString()))
             {
-                sqlLongItem = SqlDecimal.Parse(value.ToString());
-                if (sqlLongItem >= SqlInt64.MinValue && sqlLongItem <= SqlInt64.MaxValue)
+                sqlDecimalItem = SqlDecimal.Parse(value.ToString());
+                if (sqlDecimalItem >= SqlInt64.MinValue && sqlDecimalItem <= SqlInt64.MaxValue)
                 {
                     result = true;
                 }
@@ -99,13 +99,13 @@ namespace Taldario.Core
         {
             bool result = false;
 
-            SqlDouble sqlLongItem = new SqlDouble(0);
+            SqlDouble sqlDoubleItem = new SqlDouble(0);
             Regex rx = new Regex("^[-]?[\\d]{1,38}([.][\\d]+)?([eE][-+]?[\\d]{1,2})?$");
 
             if (rx.IsMatch(value.ToString()))
             {
-                sqlLongItem = new SqlDouble(double.Parse(value.ToString()));
-                if (sqlLongItem >= SqlSingle.MinValue && sqlLongItem <= SqlSingle.MaxValue)
+                sqlDoubleItem = new SqlDouble(double.Parse(value.ToString()));
+                if (sqlDoubleItem >= SqlSingle.MinValue && sqlDoubleItem <= SqlSingle.MaxValue)
                 {
                     result = true;
                 }

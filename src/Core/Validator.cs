@@ -571,27 +571,27 @@ namespace Taldario.Core
         /// <returns>半角数字とハイフンのみの文字列かどうかの IsValid</returns>
         public static bool IsZipCode(string strTarget)
         {
-            string[] entrustList = strTarget.Split(new char[] { '-' });
-            if (entrustList.Length == 1)
+            string[] zipCodeParts = strTarget.Split(new char[] { '-' });
+            if (zipCodeParts.Length == 1)
             {
-                if (RegexList.ByteWidthFigure.IsMatch(entrustList[0]))
+                if (RegexList.ByteWidthFigure.IsMatch(zipCodeParts[0]))
                 {
-                    if (entrustList[0].Length == 7)
+                    if (zipCodeParts[0].Length == 7)
                     {
 
                         return true;
                     }
                 }
             }
-            else if (entrustList.Length == 2)
+            else if (zipCodeParts.Length == 2)
             {
-                if (RegexList.ByteWidthFigure.IsMatch(entrustList[0]))
+                if (RegexList.ByteWidthFigure.IsMatch(zipCodeParts[0]))
                 {
-                    if (RegexList.ByteWidthFigure.IsMatch(entrustList[1]))
+                    if (RegexList.ByteWidthFigure.IsMatch(zipCodeParts[1]))
                     {
-                        if (entrustList[0].Length == 3)
+                        if (zipCodeParts[0].Length == 3)
                         {
-                            if (entrustList[1].Length == 4)
+                            if (zipCodeParts[1].Length == 4)
                             {
                                 return true;
                             }

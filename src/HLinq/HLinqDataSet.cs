@@ -149,44 +149,44 @@ namespace Taldario.HLinq {
 		}
 
 		private void InitializeRelation() {
-			var tableTable = default(DataTable);
-			var columnTable = default(DataTable);
+			var parentTable = default(DataTable);
+			var childTable = default(DataTable);
 
-			tableTable = Tables["Table"];
-			columnTable = Tables["Column"];
-			Relations.Add("TableColumn", new DataColumn[] { tableTable.PrimaryKey[0] }, new DataColumn[] { columnTable.Columns[0] });
+			parentTable = Tables["Table"];
+			childTable = Tables["Column"];
+			Relations.Add("TableColumn", new DataColumn[] { parentTable.PrimaryKey[0] }, new DataColumn[] { childTable.Columns[0] });
 
-			tableTable = Tables["Column"];
-			columnTable = Tables["Relation"];
-			Relations.Add("ColumnRelationChild", new DataColumn[] { tableTable.PrimaryKey[0], tableTable.PrimaryKey[1] }, new DataColumn[] { columnTable.Columns[0], columnTable.Columns[1] });
+			parentTable = Tables["Column"];
+			childTable = Tables["Relation"];
+			Relations.Add("ColumnRelationChild", new DataColumn[] { parentTable.PrimaryKey[0], parentTable.PrimaryKey[1] }, new DataColumn[] { childTable.Columns[0], childTable.Columns[1] });
 
-			tableTable = Tables["Column"];
-			columnTable = Tables["Relation"];
-			Relations.Add("ColumnRelationParent", new DataColumn[] { tableTable.PrimaryKey[0], tableTable.PrimaryKey[1] }, new DataColumn[] { columnTable.Columns[3], columnTable.Columns[4] });
+			parentTable = Tables["Column"];
+			childTable = Tables["Relation"];
+			Relations.Add("ColumnRelationParent", new DataColumn[] { parentTable.PrimaryKey[0], parentTable.PrimaryKey[1] }, new DataColumn[] { childTable.Columns[3], childTable.Columns[4] });
 
-			tableTable = Tables["Column"];
-			columnTable = Tables["EnumConstraint"];
-			Relations.Add("ColumnEnumConstraint", new DataColumn[] { tableTable.PrimaryKey[0], tableTable.PrimaryKey[1] }, new DataColumn[] { columnTable.Columns[0], columnTable.Columns[1] });
+			parentTable = Tables["Column"];
+			childTable = Tables["EnumConstraint"];
+			Relations.Add("ColumnEnumConstraint", new DataColumn[] { parentTable.PrimaryKey[0], parentTable.PrimaryKey[1] }, new DataColumn[] { childTable.Columns[0], childTable.Columns[1] });
 
-			tableTable = Tables["Column"];
-			columnTable = Tables["UniqueKeyConstraint"];
-			Relations.Add("ColumnUniqueKeyConstraint", new DataColumn[] { tableTable.PrimaryKey[0], tableTable.PrimaryKey[1] }, new DataColumn[] { columnTable.Columns[1], columnTable.Columns[2] });
+			parentTable = Tables["Column"];
+			childTable = Tables["UniqueKeyConstraint"];
+			Relations.Add("ColumnUniqueKeyConstraint", new DataColumn[] { parentTable.PrimaryKey[0], parentTable.PrimaryKey[1] }, new DataColumn[] { childTable.Columns[1], childTable.Columns[2] });
 
-			tableTable = Tables["StoredProcedure"];
-			columnTable = Tables["Parameter"];
-			Relations.Add("StoredProcedureParameter", new DataColumn[] { tableTable.PrimaryKey[0] }, new DataColumn[] { columnTable.Columns[0] });
+			parentTable = Tables["StoredProcedure"];
+			childTable = Tables["Parameter"];
+			Relations.Add("StoredProcedureParameter", new DataColumn[] { parentTable.PrimaryKey[0] }, new DataColumn[] { childTable.Columns[0] });
 
-			tableTable = Tables["StoredProcedure"];
-			columnTable = Tables["ResultSet"];
-			Relations.Add("StoredProcedureResultSet", new DataColumn[] { tableTable.PrimaryKey[0] }, new DataColumn[] { columnTable.Columns[0] });
+			parentTable = Tables["StoredProcedure"];
+			childTable = Tables["ResultSet"];
+			Relations.Add("StoredProcedureResultSet", new DataColumn[] { parentTable.PrimaryKey[0] }, new DataColumn[] { childTable.Columns[0] });
 
-			tableTable = Tables["Table"];
-			columnTable = Tables["Dependency"];
-			Relations.Add("TableDependency", new DataColumn[] { tableTable.PrimaryKey[0] }, new DataColumn[] { columnTable.Columns[0] });
+			parentTable = Tables["Table"];
+			childTable = Tables["Dependency"];
+			Relations.Add("TableDependency", new DataColumn[] { parentTable.PrimaryKey[0] }, new DataColumn[] { childTable.Columns[0] });
 
-			tableTable = Tables["StoredProcedure"];
-			columnTable = Tables["Dependency"];
-			Relations.Add("StoredProcedureDependency", new DataColumn[] { tableTable.PrimaryKey[0] }, new DataColumn[] { columnTable.Columns[1] });
+			parentTable = Tables["StoredProcedure"];
+			childTable = Tables["Dependency"];
+			Relations.Add("StoredProcedureDependency", new DataColumn[] { parentTable.PrimaryKey[0] }, new DataColumn[] { childTable.Columns[1] });
 		}
 
 		public bool IsBetaVersion() {
