@@ -4,8 +4,6 @@ using System.Linq.Expressions;
 
 namespace Taldario.Core
 {
-	using System.Linq.Expressions;
-
 	/// <summary>
 	/// 汎用的な演算を提供します。
 	/// </summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Taldario.Core;
-
 namespace Taldario.Core {
 	/// <summary>
 	/// 繰り返し処理管理クラス

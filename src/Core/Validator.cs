@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Globalization;
-using Taldario.Core;
 namespace Taldario.Core
 {
     /// <summary>
