@@ -16,19 +16,19 @@ namespace Taldario.Core
         /// <returns></returns>
         public static decimal RoundOff(decimal roundValue, int digits)
         {
-            var flag = 0;
-            var temp = decimal.Zero;
-            var temp2 = decimal.Zero;
-            var temp3 = decimal.Zero;
+            var sign = 0;
+            var absoluteValue = decimal.Zero;
+            var scaledValue = decimal.Zero;
+            var roundedValue = decimal.Zero;
 
             var result = decimal.Zero;            
 
-            flag = Math.Sign(roundValue);
-            temp = Math.Abs(roundValue);
-            temp2 = temp * (decimal) Math.Pow(10.0, digits);
-            temp3 = Math.Floor(temp2 + 0.5m);
-            temp3 /= (decimal) Math.Pow(10.0, digits);
-            result = temp3 * flag;
+            sign = Math.Sign(roundValue);
+            absoluteValue = Math.Abs(roundValue);
+            scaledValue = absoluteValue * (decimal) Math.Pow(10.0, digits);
+            roundedValue = Math.Floor(scaledValue + 0.5m);
+            roundedValue /= (decimal) Math.Pow(10.0, digits);
+            result = roundedValue * sign;
 
             return result;
         }
@@ -43,19 +43,19 @@ namespace Taldario.Core
         /// <returns></returns>
         public static decimal RoundUp(decimal roundValue, int digits)
         {
-            var flag = 0;
-            var temp = decimal.Zero;
-            var temp2 = decimal.Zero;
-            var temp3 = decimal.Zero;
+            var sign = 0;
+            var absoluteValue = decimal.Zero;
+            var scaledValue = decimal.Zero;
+            var roundedValue = decimal.Zero;
 
             var result = decimal.Zero;
 
-            flag = Math.Sign(roundValue);
-            temp = Math.Abs(roundValue);
-            temp2 = temp * (decimal) Math.Pow(10.0, digits) ;
-            temp3 = Math.Ceiling(temp2);
-            temp3 /= (decimal) Math.Pow(10.0, digits);
-            result = temp3 * flag;
+            sign = Math.Sign(roundValue);
+            absoluteValue = Math.Abs(roundValue);
+            scaledValue = absoluteValue * (decimal) Math.Pow(10.0, digits) ;
+            roundedValue = Math.Ceiling(scaledValue);
+            roundedValue /= (decimal) Math.Pow(10.0, digits);
+            result = roundedValue * sign;
 
             return result;
         }
@@ -70,19 +70,19 @@ namespace Taldario.Core
         /// <returns></returns>
         public static decimal RoundDown(decimal roundValue, int digits)
         {
-            var flag = 0;
-            var temp = decimal.Zero;
-            var temp2 = decimal.Zero;
-            var temp3 = decimal.Zero;
+            var sign = 0;
+            var absoluteValue = decimal.Zero;
+            var scaledValue = decimal.Zero;
+            var roundedValue = decimal.Zero;
 
             var result = decimal.Zero;
 
-            flag = Math.Sign(roundValue);
-            temp = Math.Abs(roundValue);
-            temp2 = temp * (decimal) Math.Pow(10.0, digits);
-            temp3 = Math.Floor(temp2);
-            temp3 /= (decimal) Math.Pow(10.0, digits);
-            result = temp3 * flag;
+            sign = Math.Sign(roundValue);
+            absoluteValue = Math.Abs(roundValue);
+            scaledValue = absoluteValue * (decimal) Math.Pow(10.0, digits);
+            roundedValue = Math.Floor(scaledValue);
+            roundedValue /= (decimal) Math.Pow(10.0, digits);
+            result = roundedValue * sign;
 
             return result;
         }

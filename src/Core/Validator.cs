@@ -611,18 +611,18 @@ namespace Taldario.Core
             int maxLength = 15;
 
             //文字列の「-」を「""」に変換する
-            string strTmp = strTarget.Replace("-", "");
+            string withoutHyphens = strTarget.Replace("-", "");
 
             //文字列の文字数が
             //半角数字のみかどうかにより解析
-            bool strRet = strTmp.Length > 0 && RegexList.ByteWidthFigure.IsMatch(strTmp);
+            bool isValid = withoutHyphens.Length > 0 && RegexList.ByteWidthFigure.IsMatch(withoutHyphens);
 
             //規定数より大きければ ret = false
-            if (strRet && (strTarget.Length > maxLength))
+            if (isValid && (strTarget.Length > maxLength))
             {
-                strRet = false;
+                isValid = false;
             }
-            return strRet;
+            return isValid;
         }
         /// <summary>
         /// 半角英数チェック
@@ -632,17 +632,17 @@ namespace Taldario.Core
         /// <returns>チェック結果が bool になって帰って来る</returns>
         public static bool IsAlphanumericCharacter(string strTarget, int MaxSize)
         {
-            bool strRet = RegexList.AlphanumericCharacter.IsMatch(strTarget);
+            bool isValid = RegexList.AlphanumericCharacter.IsMatch(strTarget);
 
             //最大長入力値判定
-            if (strRet == true)
+            if (isValid == true)
             {
                 if ((MaxSize != -1) && (strTarget.Length > MaxSize))
                 {
-                    strRet = false;
+                    isValid = false;
                 }
             }
-            return strRet;
+            return isValid;
         }
         /// <summary>
         /// ShiftJISで規定byte内に収まるかの最大チェック

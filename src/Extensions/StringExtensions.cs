@@ -259,13 +259,13 @@ namespace Taldario.Extensions
 				// 真ん中で切れるので SJIS で再変換すると 8140 で全角空白で置き換わる場合が出てくる
 				// 以上の理由によりバイト列の比較は出来ない
 
-				char[] eac = ret.ToCharArray();
-				char[] rlc = realLeft.ToCharArray();
+				char[] decodedChars = ret.ToCharArray();
+				char[] sourceChars = realLeft.ToCharArray();
 
 				// Only the last character can be split, so only it is compared: for "aあ" (3 bytes)
 				// and byteLength 2, ret is "a" plus a stray character while realLeft is "aあ", so
 				// the result is "a" and remainingString, decoded from byte 1, is "あ".
-				if ( eac[rlc.Length - 1].CompareTo(rlc[rlc.Length - 1]) != 0 )
+				if ( decodedChars[sourceChars.Length - 1].CompareTo(sourceChars[sourceChars.Length - 1]) != 0 )
 				{
 					// 指定した文字数で切った文字列と最後の文字が異なる
 					// 例えば "あ" という全角文字を途中で切って半角文字にした場合、
@@ -275,7 +275,7 @@ namespace Taldario.Extensions
 					remainingString = _enShiftJis.GetString(array, byteLength - 1, array.Length - (byteLength - 1));
 
 					// 置き換わった最終バイト(特殊文字, 今回の場合 ".")を除いた文字を返す
-					return new String(eac, 0, rlc.Length - 1);
+					return new String(decodedChars, 0, sourceChars.Length - 1);
 				}
 				else
 				{
@@ -373,13 +373,13 @@ namespace Taldario.Extensions
 				// 真ん中で切れるので SJIS で再変換すると 空白で置き換わる場合が出てくる
 				// 以上の理由によりバイト列の比較は出来ない
 
-				char[] eac = ret.ToCharArray();
-				char[] rlc = RealRight.ToCharArray();
+				char[] decodedChars = ret.ToCharArray();
+				char[] sourceChars = RealRight.ToCharArray();
 
 				// Only the first character can be split: for "あa" and byteLength 2, the slice
 				// starts on the second byte of あ, so ret's first character differs; the result is
 				// "a" and remainingString is "あ".
-				if ( eac[0].CompareTo(rlc[0]) != 0 )
+				if ( decodedChars[0].CompareTo(sourceChars[0]) != 0 )
 				{
 					// Moves the boundary one byte right, so the whole split character goes to
 					// remainingString.
