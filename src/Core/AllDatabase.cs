@@ -175,37 +175,21 @@ namespace Taldario.Core
             {
                 ITableRecordService t = database[tableName];
 
-                thread = new Thread(() =>
+                thread = new Thread(CollectingErrors(() =>
                         {
-                            try
+                            lock (result.GetType())
                             {
-                                lock (result.GetType())
-                                {
-                                    result.AddRange(inFunction.Invoke(t));
-                                }
+                                result.AddRange(inFunction.Invoke(t));
                             }
-                            catch (Exception ex)
-                            {
-                                lock (errors)
-                                {
-                                    errors.Add(ex);
-                                }
-                            }
-                        }
-                    );
+                        },
+                        errors
+                    ));
                 thread.IsBackground = true;
                 thread.Start();
                 threads.Add(thread);
             }
 
-            foreach (Thread started in threads)
-            {
-                started.Join();
-            }
-            if (errors.Count > 0)
-            {
-                throw new AggregateException(errors);
-            }
+            JoinAll(threads, errors);
 
             return result;
         }
@@ -260,26 +244,35 @@ namespace Taldario.Core
                 database = _Databases[key];
                 ITableRecordService t = database[tableName];
 
-                thread = new Thread(() =>
-                        {
-                            try
-                            {
-                                inAction.Invoke(t, databaseRecords.ToArray());
-                            }
-                            catch (Exception ex)
-                            {
-                                lock (errors)
-                                {
-                                    errors.Add(ex);
-                                }
-                            }
-                        }
-                    );
+                thread = new Thread(CollectingErrors(() => inAction.Invoke(t, databaseRecords.ToArray()), errors));
                 thread.IsBackground = true;
                 thread.Start();
                 threads.Add(thread);
             }
 
+            JoinAll(threads, errors);
+        }
+
+        private static ThreadStart CollectingErrors(Action work, List<Exception> errors)
+        {
+            return () =>
+            {
+                try
+                {
+                    work.Invoke();
+                }
+                catch (Exception ex)
+                {
+                    lock (errors)
+                    {
+                        errors.Add(ex);
+                    }
+                }
+            };
+        }
+
+        private static void JoinAll(List<Thread> threads, List<Exception> errors)
+        {
             foreach (Thread started in threads)
             {
                 started.Join();
